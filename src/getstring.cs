@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+using MLan;
+public class getstring : MonoBehaviour
+{
+    // Start is called before the first frame update
+    public int statementId;
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Re-fetched every frame so the text follows language changes; an unknown id shows an
+        // empty string.
+        string str = MultiLanguageOp.Inst.languageContent.GetStatement(statementId);
+        this.gameObject.GetComponent<Text>().text = str;
+    }
+}
