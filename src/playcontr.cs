@@ -564,7 +564,7 @@ public class playcontr : MonoBehaviour
         int numcheck = Input.touchCount;          //主点击
         multinum = numcheck;
         multistring = string.Empty;
-        DebugConsole.Log("this.dd" + numcheck.ToString());
+        MyDebug.Add("console", "this.dd" + numcheck.ToString());
         if (numcheck >= 1)
         {
             for (int icheck = 0; icheck < numcheck; icheck++)
