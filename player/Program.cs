@@ -121,6 +121,12 @@ public static class Program
         }
     }
 
+    // The game's data files, copied beside the program from src/.
+    static TextAsset Data(string file)
+    {
+        return new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, file)));
+    }
+
     static GameObject Add(GameObject parent, string name, bool active = true)
     {
         GameObject g = new GameObject(name);
@@ -216,7 +222,9 @@ public static class Program
         voice.AddComponent<voicepress>().clips = new[] { new AudioClip { name = "tap1" }, new AudioClip { name = "tap2" } };
 
         MultiLanguageCtrlUI texts = Add(null, "multilanguage").AddComponent<MultiLanguageCtrlUI>();
-        texts.statementXml = new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "statement.xml")));
+        texts.statementXml = Data("statement.xml");
+        texts.textureXml = Data("texture.xml");
+        texts.spriteXml = Data("sprite.xml");
         texts.supportLanguageTable[(int)SystemLanguage.English] = true;
         texts.supportLanguageTable[(int)SystemLanguage.ChineseSimplified] = true;
         GameObject label = Add(canvas, "label");

@@ -140,4 +140,17 @@ public class JobTests
         Run("lang 40", "frames 2");
         Assert.Equal("点击你的半屏，让你的球变大", Shown("label"));
     }
+
+    [Fact]
+    public void TexturesAndSpritesAreLookedUpInTheCurrentLanguageThenEnglish()
+    {
+        Begin("zh-CN");
+        MLan.LanguageContentOp content = MultiLanguageOp.Inst.languageContent;
+        Assert.Equal("Textures/zh/title", content.GetTexturePath(1));
+        Assert.Equal("Atlas/zh/buttons", content.GetSpriteAtlasPath(1));
+        Assert.Equal("start", content.GetSpriteName(1));
+        Assert.Equal("Textures/en/help", content.GetTexturePath(2));
+        Assert.Equal("Atlas/en/buttons", content.GetSpriteAtlasPath(2));
+        Assert.Equal("share", content.GetSpriteName(2));
+    }
 }

@@ -206,14 +206,21 @@ namespace MLan
         /// Null until OnInit, so every other member throws before it.
         /// </summary>
         private StatementContent statementContent;
+        // texture与sprite的xml格式与statement相同
+        private StatementContent textureContent;
+        private StatementContent spriteContent;
         public void OnLanguageChanged(int languageId) 
         {
             statementContent.OnLanguageChanged(languageId);
+            textureContent.OnLanguageChanged(languageId);
+            spriteContent.OnLanguageChanged(languageId);
         }
 
         public void SetDefaultLanguage(int languageId) 
         {
             statementContent.SetDefaultLanguage(languageId);
+            textureContent.SetDefaultLanguage(languageId);
+            spriteContent.SetDefaultLanguage(languageId);
         }
 
         public void OnInit(MultiLanguageCtrlUI ui) 
@@ -222,11 +229,17 @@ namespace MLan
             statementContent = new StatementContent();
             // ui.statementXml must be assigned before Awake.
             statementContent.OnInit(ui.statementXml);
+            textureContent = new StatementContent();
+            textureContent.OnInit(ui.textureXml);
+            spriteContent = new StatementContent();
+            spriteContent.OnInit(ui.spriteXml);
         }
 
         public void OnRelease() 
         {
             statementContent.OnRelease();
+            textureContent.OnRelease();
+            spriteContent.OnRelease();
         }
 
         /**
@@ -238,16 +251,19 @@ namespace MLan
         }
         public override string GetTexturePath(int textureId) 
         {
-            // The texture and sprite lookups here always return empty.
-            return string.Empty;
+            return textureContent.GetStatement(textureId);
         }
+        // sprite的value为 图集路径/sprite名，以最后一个'/'分开
         public override string GetSpriteAtlasPath(int spriteId) 
         {
-            return string.Empty;
+            string value = spriteContent.GetStatement(spriteId);
+            int split = value.LastIndexOf('/');
+            return split < 0 ? string.Empty : value.Substring(0, split);
         }
         public override string GetSpriteName(int spriteId) 
         {
-            return string.Empty;
+            string value = spriteContent.GetStatement(spriteId);
+            return value.Substring(value.LastIndexOf('/') + 1);
         }
     }
 }
