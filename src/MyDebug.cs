@@ -33,21 +33,22 @@ class MyDebug : MonoBehaviour
             names.Clear();
             nowTime = 0.0f;
         }
-        //显示log的GUI
-        OnGUI();
     }
 
     /// <summary>
-    /// Unity also calls OnGUI itself, in addition to the call from Update.
+    /// Called by the engine; each kept line is drawn in rect, IntervalSize pixels apart.
     /// </summary>
     void OnGUI()
     {
         for (int i = 0; i < names.Count; i++)
         {
+            GUI.Label(new Rect(rect.x, rect.y + i * IntervalSize, rect.width, IntervalSize), names[i] + ": " + messages[i]);
         }
     }
 
     static public void Add(string name, string message)
     {
+        names.Add(name);
+        messages.Add(message);
     }
 }

@@ -153,4 +153,14 @@ public class JobTests
         Assert.Equal("Atlas/en/buttons", content.GetSpriteAtlasPath(2));
         Assert.Equal("share", content.GetSpriteName(2));
     }
+
+    [Fact]
+    public void TheDebugLogDrawsATapsLinesUntilClearTime()
+    {
+        Begin();
+        Run("click start", "frames 100", "tap 540 1500", "frames 1");
+        Assert.Contains("first: x:540y1500", GUI.drawn);
+        Run("frames 150");
+        Assert.DoesNotContain("first: x:540y1500", GUI.drawn);
+    }
 }
