@@ -184,6 +184,7 @@ public static class Program
         sharebutton.ishare = share;
         playnum plays = share.AddComponent<playnum>();
         plays.startnum = 3;
+        plays.jfilename = "";
 
         Add(restartbutton, "Text").AddComponent<Text>();
         Add(restartbutton, "Image").AddComponent<Image>();

@@ -169,9 +169,9 @@ public class playcontr : MonoBehaviour
         float rnum = Random.Range(0, width);
         // On a 1920-pixel-high screen the speed falls between 384 and 1919.
         float snum = Random.Range(height / 5, height);
-        // pnum is an int value 0..9, so onum is 0 for 0..5 and 1 for 6..9; the branch giving 2 is
-        // never taken.
-        float pnum = Random.Range(0, 10);
+        // pnum is an int value 0..19, so onum is 0 (boom) for 0..5, 1 (cut) for 6..14 and 2 (add)
+        // for 15..19.
+        float pnum = Random.Range(0, 20);
         int onum;
         if (pnum <= 5)
         {
@@ -567,12 +567,12 @@ public class playcontr : MonoBehaviour
         MyDebug.Add("console", "this.dd" + numcheck.ToString());
         if (numcheck >= 1)
         {
+            // lplay and rplay are set once a frame, so only the first touch on each half grows the
+            // circle and plays sound; every touch still catches items and raises the bar.
+            bool lplay = false;
+            bool rplay = false;
             for (int icheck = 0; icheck < numcheck; icheck++)
             {
-                // lplay and rplay are reset for every touch, so each touch that begins on the same
-                // half still grows the circle and plays sound.
-                bool lplay = false;
-                bool rplay = false;
                 if (Input.GetTouch(icheck).phase == TouchPhase.Began)
                 {
                     float x = Input.GetTouch(icheck).position.x;

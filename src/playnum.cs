@@ -31,9 +31,8 @@ public class playnum : MonoBehaviour
     public string Getjsonpath()
     {
         string fname = jfilename;
-        // A serialized string field set in the Inspector is usually empty rather than null, in
-        // which case the path becomes just the data folder with a trailing slash.
-        if (fname == null)
+        // A serialized string field left blank in the Inspector is empty rather than null.
+        if (string.IsNullOrEmpty(fname))
         {
             fname = "json.data";
         }

@@ -110,24 +110,31 @@ public class JobTests
     }
 
     [Fact]
-    public void ACaughtItemAppliesToTheTappersCircle()
+    public void AnAddItemFliesAndGrowsTheCircleOfWhoCatchesIt()
     {
         Begin();
         Run("click start", "frames 100");
         flycontrol fly = null;
-        for (int i = 0; i < 100 && fly == null; i++)
+        for (int i = 0; i < 3000 && fly == null; i++)
         {
             Run("frames 1");
-            fly = Engine.Walk(Engine.roots).Select(g => g.GetComponent<flycontrol>()).FirstOrDefault(f => f != null);
+            fly = Engine.Walk(Engine.roots).Select(g => g.GetComponent<flycontrol>()).FirstOrDefault(f => f != null && f.type == 2);
         }
         Vector3 at = fly.transform.position;
         string tapper = at.y >= 960 ? "left" : "right";
         string other = tapper == "left" ? "right" : "left";
-        float expected = fly.type == 0 ? Math.Max(11000f / fly.snum, 10000) : fly.type == 1 ? 10000 : 11000 + 1000 * fly.snum;
         Run("tap " + at.x + " " + at.y, "frames 1");
         Assert.False(fly.gameObject.activeSelf);
-        Assert.Equal(expected, GameObject.Find(tapper).GetComponent<circlefly>().curvalue);
+        Assert.Equal(11000 + 1000 * fly.snum, GameObject.Find(tapper).GetComponent<circlefly>().curvalue);
         Assert.Equal(10000, GameObject.Find(other).GetComponent<circlefly>().curvalue);
+    }
+
+    [Fact]
+    public void TwoTouchesOnOneHalfInOneFrameGrowThatCircleOnce()
+    {
+        Begin();
+        Run("click start", "frames 100", "tap 540 1500", "tap 300 1600", "frames 1");
+        Assert.Equal(11000, GameObject.Find("left").GetComponent<circlefly>().curvalue);
     }
 
     [Fact]

@@ -45,6 +45,17 @@ public class RuleTests
     }
 
     [Fact]
+    public void NonNumericIdsInTheXmlAreDropped()
+    {
+        MLan.StatementContent content = new MLan.StatementContent();
+        content.OnInit(new TextAsset("<languages><language lan_id=\"10\" title=\"English\"><statement id=\"one\" value=\"bad id\" /></language>"
+            + "<language lan_id=\"zh\" title=\"bad\"><statement id=\"0\" value=\"bad language\" /></language></languages>"));
+        content.OnLanguageChanged(0);
+        content.SetDefaultLanguage(10);
+        Assert.Equal("", content.GetStatement(0));
+    }
+
+    [Fact]
     public void EachPlayerHasItsOwnTapSound()
     {
         GameObject voice = new GameObject("voice");

@@ -74,10 +74,8 @@ namespace MLan
 
                 // string转int并赋值function
                 int id = -1;
-                // TryParse sets id to 0 on failure, so a non-numeric id is stored under 0; only
-                // negative numbers are dropped.
-                int.TryParse(attritute_id, out id);
-                if (id < 0) return;
+                // A non-numeric or negative id is dropped.
+                if (!int.TryParse(attritute_id, out id) || id < 0) return;
 
                 // 判断字典里是否已有同一id
                 if (statementMaps.ContainsKey(id)) return;
@@ -178,9 +176,8 @@ namespace MLan
 
             // lan_id 转换成int型
             int id = -1;
-            // On a failed parse TryParse sets id to 0, which passes the check below.
-            int.TryParse(attritute_lanId, out id);
-            if (id < 0) return;
+            // A non-numeric or negative lan_id is dropped.
+            if (!int.TryParse(attritute_lanId, out id) || id < 0) return;
 
             // lan_id是否重复，重复则输出错误并返回
             if (languageMaps.ContainsKey(id))
