@@ -135,6 +135,24 @@ public class JobTests
         Begin();
         Run("click start", "frames 100", "tap 540 1500", "tap 300 1600", "frames 1");
         Assert.Equal(11000, GameObject.Find("left").GetComponent<circlefly>().curvalue);
+        Assert.NotNull(GameObject.Find("point0"));
+        Assert.Null(GameObject.Find("point1"));
+        Assert.True(GameObject.Find("Sliderleft").GetComponent<Slider>().value > 0.5f);
+        Assert.True(GameObject.Find("Sliderright").GetComponent<Slider>().value < 0.1f);
+    }
+
+    [Fact]
+    public void AScreenPointMapsOntoACirclesPlaneAndPreworkPutsTheCirclesBack()
+    {
+        Begin();
+        PlayUntilEnd();
+        playcontr match = GameObject.Find("game").GetComponent<playcontr>();
+        Transform left = GameObject.Find("left").transform;
+        Assert.Equal("(0.0, 25.0, 1.0)", match.MyscreenToworld(new Vector3(540, 1440, 0), left).ToString());
+        match.prework();
+        Assert.Equal(10000, left.GetComponent<circlefly>().curvalue);
+        Assert.NotNull(GameObject.Find("middle"));
+        Assert.Null(GameObject.Find("stop"));
     }
 
     [Fact]
