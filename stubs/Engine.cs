@@ -26,7 +26,7 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        List<Component> components = new List<Component>();
+        internal List<Component> components = new List<Component>();
         public Transform transform;
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy
@@ -59,11 +59,7 @@ namespace UnityEngine
         /// </summary>
         public T GetComponentInChildren<T>()
         {
-            return Components.Concat(Engine.Walk(transform.children.Select(t => t.gameObject)).SelectMany(g => g.Components)).OfType<T>().FirstOrDefault();
-        }
-        internal IEnumerable<Component> Components
-        {
-            get { return components; }
+            return components.Concat(Engine.Walk(transform.children.Select(t => t.gameObject)).SelectMany(g => g.components)).OfType<T>().FirstOrDefault();
         }
         /// <summary>
         /// Active objects in the current scene only.
@@ -137,7 +133,7 @@ namespace UnityEngine
                 c.awoken = true;
                 c.Call("Awake");
             }
-            foreach (Component c in active.Where(c => c.awoken && !c.started && c.gameObject.activeInHierarchy))
+            foreach (Component c in active.Where(c => !c.started && c.gameObject.activeInHierarchy))
             {
                 c.started = true;
                 c.Call("Start");
@@ -224,7 +220,7 @@ namespace UnityEngine
         /// </summary>
         public static void Load(string scene)
         {
-            Component.Destroy(Walk(roots, true).SelectMany(g => g.Components).ToList());
+            Component.Destroy(Walk(roots, true).SelectMany(g => g.components).ToList());
             roots.Clear();
             next = null;
             scenes[scene]();
@@ -247,7 +243,7 @@ namespace UnityEngine
         }
         static List<Component> Active()
         {
-            return Walk(roots).SelectMany(g => g.Components).ToList();
+            return Walk(roots).SelectMany(g => g.components).ToList();
         }
         /// <summary>
         /// The objects and their children, depth first; hidden ones and what is under them are
