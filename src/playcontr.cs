@@ -159,7 +159,7 @@ public class playcontr : MonoBehaviour
         }
         if (idleobj == null)
         {
-            idleobj = Instantiate(ifly, new Vector3(0, 0, 0), new Quaternion(0, 0, 0, 0));
+            idleobj = Instantiate(ifly, new Vector3(0, 0, 0), Quaternion.identity);
             idleobj.transform.SetParent(icavas.transform, false);
         }
         flycontrol fly = idleobj.GetComponent<flycontrol>();
@@ -223,7 +223,7 @@ public class playcontr : MonoBehaviour
     /// </summary>
     void staticinit()
     {
-        GameObject left = Instantiate(ilocal, new Vector3(0, 25, 1), new Quaternion(0, 0, 0, 0));
+        GameObject left = Instantiate(ilocal, new Vector3(0, 25, 1), Quaternion.identity);
         left.name = "left";
         left.transform.position = new Vector3(0, 25, 1);
         left.transform.localScale = new Vector3(100, 100, 1);
@@ -231,7 +231,7 @@ public class playcontr : MonoBehaviour
         left.SetActive(true);
         localobj.Add(left);
 
-        GameObject right = Instantiate(ilocal, new Vector3(0, -25, 1), new Quaternion(0, 0, 0, 0));
+        GameObject right = Instantiate(ilocal, new Vector3(0, -25, 1), Quaternion.identity);
         right.name = "right";
         right.transform.position = new Vector3(0, -25, 1);
         right.transform.localScale = new Vector3(100, 100, 1);        //初始大小
@@ -243,7 +243,7 @@ public class playcontr : MonoBehaviour
             try
             {
                 GameObject fly;
-                fly = Instantiate(ifly, new Vector3(0, 0, 0), new Quaternion(0, 0, 0, 0));
+                fly = Instantiate(ifly, new Vector3(0, 0, 0), Quaternion.identity);
                 fly.name = "fly" + asnum.ToString();
                 fly.transform.SetParent(icavas.transform, false);
                 flycontrol flycontrol = fly.GetComponent<flycontrol>();
@@ -276,7 +276,7 @@ public class playcontr : MonoBehaviour
             try
             {
                 GameObject point;
-                point = Instantiate(ipoint, new Vector3(0, 0, 0), new Quaternion(0, 0, 0, 0));
+                point = Instantiate(ipoint, new Vector3(0, 0, 0), Quaternion.identity);
                 point.name = "point" + snum.ToString();
                 point.transform.SetParent(icavas.transform, false);
                 pointcontrol pointcontrol = point.GetComponent<pointcontrol>();

@@ -66,8 +66,9 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public Quaternion(float x, float y, float z, float w)
+        public static Quaternion identity
         {
+            get { return new Quaternion(); }
         }
     }
 

@@ -45,14 +45,15 @@ public class RuleTests
     }
 
     [Fact]
-    public void NonNumericIdsInTheXmlAreDropped()
+    public void NonNumericIdsAndCommentsInTheXmlAreDropped()
     {
         MLan.StatementContent content = new MLan.StatementContent();
-        content.OnInit(new TextAsset("<languages><language lan_id=\"10\" title=\"English\"><statement id=\"one\" value=\"bad id\" /></language>"
+        content.OnInit(new TextAsset("<languages><language lan_id=\"10\" title=\"English\"><statement id=\"one\" value=\"bad id\" /><!-- note --><statement id=\"1\" value=\"kept\" /></language>"
             + "<language lan_id=\"zh\" title=\"bad\"><statement id=\"0\" value=\"bad language\" /></language></languages>"));
         content.OnLanguageChanged(0);
         content.SetDefaultLanguage(10);
         Assert.Equal("", content.GetStatement(0));
+        Assert.Equal("kept", content.GetStatement(1));
     }
 
     [Fact]

@@ -9,9 +9,9 @@ namespace MLan
          */
         public static string GetXmlNodeAttribute(System.Xml.XmlNode xmlNode, string attr) 
         {
-            // A missing attribute also returns empty, so callers treat missing and empty values
-            // the same.
-            if (xmlNode.Attributes[attr] == null)
+            // A missing attribute, or a node with none (a comment), also returns empty, so callers
+            // treat missing and empty values the same.
+            if (xmlNode.Attributes == null || xmlNode.Attributes[attr] == null)
             {
                 return string.Empty;
             }
