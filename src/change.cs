@@ -4,21 +4,21 @@ using UnityEngine.SceneManagement;
 public class change : MonoBehaviour
 {
     /// <summary>
-    /// a is the frame counter that decides when the scene loads.
+    /// framecount counts the frames and decides when the scene loads.
     /// </summary>
-    private int a;
+    private int framecount;
     // Start is called before the first frame update
     void Start()
     {
-        a = 0;
+        framecount = 0;
     }
 
     // Update is called once per frame
     void Update()
     {
-        a++;
-        // Only the first Update loads the scene; after that a is past 1 and nothing happens.
-        if ( a == 1)
+        framecount++;
+        // Only the first Update loads the scene; after that framecount is past 1 and nothing happens.
+        if ( framecount == 1)
         {
             SceneManager.LoadScene("main");
         }

@@ -26,11 +26,11 @@ public class flycontrol : MonoBehaviour
     public  Image iimage;
     public Sprite boomsprite;
 
-    private int neww;
+    private int shortside;
     private int height;
     private int width;
     /// <summary>
-    /// Caches the screen size in pixels; neww takes the shorter side.
+    /// Caches the screen size in pixels; shortside takes the shorter side.
     /// </summary>
     private void Getscreenwh()
     {
@@ -38,11 +38,11 @@ public class flycontrol : MonoBehaviour
         this.height = Screen.height;
         if (this.height < this.width)
         {
-            this.neww = this.height;
+            this.shortside = this.height;
         }
         else
         {
-            this.neww = this.width;
+            this.shortside = this.width;
         }
     }
     void Start()
@@ -118,8 +118,8 @@ public class flycontrol : MonoBehaviour
         float magnitude = (tmpend - vstart).magnitude;
         // Stop radius is half the ball's width; a frame step of speed * Time.deltaTime should stay
         // below it so the ball lands inside.
-        float rect = this.GetComponent<RectTransform>().sizeDelta.x/2;
-        if (magnitude < rect )
+        float radius = this.GetComponent<RectTransform>().sizeDelta.x/2;
+        if (magnitude < radius )
         {
             GameObject gobj = this.gameObject;
             gobj.SetActive(false);

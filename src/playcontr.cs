@@ -23,7 +23,7 @@ public class playcontr : MonoBehaviour
     public GameObject stop;
     int width;
     int height;
-    int neww;
+    int shortside;
     string multistring;
     float m_UpdateShowDeltaTime = 0.01f;
     private float m_LastUpdateShowTime = 0f; //上一次更新帧率的时间;
@@ -47,8 +47,8 @@ public class playcontr : MonoBehaviour
         Input.multiTouchEnabled = true;     //打开多点触控
         multinum = 0;
         multistring = string.Empty;
-        // neww is read by staticinit to size the tap effects and buttons, so the screen size is
-        // taken first.
+        // shortside is read by staticinit to size the tap effects and buttons, so the screen size
+        // is taken first.
         Getscreenwh();
         MyDebug.Add("mydebug", "this.dd");
         Debug.Log("test");
@@ -98,11 +98,11 @@ public class playcontr : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Tgui();
+        Updatematch();
     }
     /// <summary>
-    /// neww is the shorter screen side, so sizes based on it fit in either orientation; on a
-    /// 1080x1920 screen neww is 1080.
+    /// shortside is the shorter screen side, so sizes based on it fit in either orientation; on a
+    /// 1080x1920 screen shortside is 1080.
     /// </summary>
     void Getscreenwh()
     {
@@ -110,11 +110,11 @@ public class playcontr : MonoBehaviour
         height = Screen.height;
         if (height < width)
         {
-            neww = height;
+            shortside = height;
         }
         else
         {
-            neww = width;
+            shortside = width;
         }
     }
 
@@ -125,9 +125,9 @@ public class playcontr : MonoBehaviour
     /// </summary>
     public Vector3 MyscreenToworld(Vector3 mousepos, Transform targetTransform)
     {
-        Vector3 v3 = targetTransform.position - Camera.main.transform.position;
-        Vector3 v31 = Vector3.Project(v3, Camera.main.transform.forward);
-        Vector3 result = Camera.main.ScreenToWorldPoint(new Vector3(mousepos.x, mousepos.y, v31.magnitude));  //mousepos 是手机触屏的坐标  
+        Vector3 offset = targetTransform.position - Camera.main.transform.position;
+        Vector3 depth = Vector3.Project(offset, Camera.main.transform.forward);
+        Vector3 result = Camera.main.ScreenToWorldPoint(new Vector3(mousepos.x, mousepos.y, depth.magnitude));  //mousepos 是手机触屏的坐标  
         return result;
     }
     public void Setstart(bool state)
@@ -281,9 +281,9 @@ public class playcontr : MonoBehaviour
                 point.transform.SetParent(icavas.transform, false);
                 pointcontrol pointcontrol = point.GetComponent<pointcontrol>();
                 // Tap effects grow from a sixteenth to an eighth of the shorter screen side; with
-                // neww 1080 that is 67 to 135 pixels, since the division is integer.
-                pointcontrol.startsize = neww / 16;
-                pointcontrol.endsize = neww / 8;
+                // shortside 1080 that is 67 to 135 pixels, since the division is integer.
+                pointcontrol.startsize = shortside / 16;
+                pointcontrol.endsize = shortside / 8;
                 point.SetActive(false);
                 pointobj.Add(point);
             }
@@ -294,10 +294,10 @@ public class playcontr : MonoBehaviour
         }
         // The start and restart buttons are a quarter of the shorter side and the share button an
         // eighth, so they scale with the device.
-        icavas.transform.Find("start").gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(neww / 4, neww / 4);
-        icavas.transform.Find("restart").gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(neww / 4, neww / 4);
-        icavas.transform.Find("share").gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(neww / 8, neww / 8);
-        icavas.transform.Find("share").gameObject.GetComponentInChildren<Text>().gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(neww / 16, neww / 16);
+        icavas.transform.Find("start").gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(shortside / 4, shortside / 4);
+        icavas.transform.Find("restart").gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(shortside / 4, shortside / 4);
+        icavas.transform.Find("share").gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(shortside / 8, shortside / 8);
+        icavas.transform.Find("share").gameObject.GetComponentInChildren<Text>().gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(shortside / 16, shortside / 16);
     }
     /// <summary>
     /// Setup for the first match: shows both circles, hides every pooled item and effect, and lays
@@ -345,10 +345,10 @@ public class playcontr : MonoBehaviour
         leftslider.SetActive(true);
         GameObject left_winloss = icavas.transform.Find("leftwinloss").gameObject;
         left_winloss.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, height / 4, 0);
-        left_winloss.GetComponent<RectTransform>().sizeDelta = new Vector2(neww, neww / 10);
+        left_winloss.GetComponent<RectTransform>().sizeDelta = new Vector2(shortside, shortside / 10);
         left_winloss.SetActive(false);
         GameObject right_winloss = icavas.transform.Find("rightwinloss").gameObject;
-        right_winloss.GetComponent<RectTransform>().sizeDelta = new Vector2(neww, neww / 10);
+        right_winloss.GetComponent<RectTransform>().sizeDelta = new Vector2(shortside, shortside / 10);
         right_winloss.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, -height / 4, 0);
         right_winloss.SetActive(false);
 
@@ -403,10 +403,10 @@ public class playcontr : MonoBehaviour
         }
         GameObject left_winloss = icavas.transform.Find("leftwinloss").gameObject;
         left_winloss.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, height / 4, 0);
-        left_winloss.GetComponent<RectTransform>().sizeDelta = new Vector2(neww, neww / 10);
+        left_winloss.GetComponent<RectTransform>().sizeDelta = new Vector2(shortside, shortside / 10);
         left_winloss.SetActive(false);
         GameObject right_winloss = icavas.transform.Find("rightwinloss").gameObject;
-        right_winloss.GetComponent<RectTransform>().sizeDelta = new Vector2(neww, neww / 10);
+        right_winloss.GetComponent<RectTransform>().sizeDelta = new Vector2(shortside, shortside / 10);
         right_winloss.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, -height / 4, 0);
         right_winloss.SetActive(false);
 
@@ -440,34 +440,34 @@ public class playcontr : MonoBehaviour
     }
     public void pressvoice()
     {
-        voicepress voo = ibigobj.GetComponent<voicepress>();
-        voo.PlaySting();
+        voicepress voice = ibigobj.GetComponent<voicepress>();
+        voice.PlaySting();
     }
     public void pressvoice(int num)
     {
-        voicepress voo = ibigobj.GetComponent<voicepress>();
-        voo.PlaySting(num);
+        voicepress voice = ibigobj.GetComponent<voicepress>();
+        voice.PlaySting(num);
     }
     /// <summary>
     /// Shows a tap effect at the touch; if all ten are already playing, the tap gets no effect.
     /// </summary>
     public void presspoint(Vector2 pos)
     {
-        GameObject ipoint = null;
+        GameObject idlepoint = null;
         for (int check = 0; check < 10; check++)
         {
             if (pointobj[check].activeSelf == false)
             {
-                ipoint = pointobj[check];
+                idlepoint = pointobj[check];
                 break;
             }
         }
-        if (ipoint != null)
+        if (idlepoint != null)
         {
-            ipoint.GetComponent<RectTransform>().position = new Vector3(pos.x, pos.y, 0);
-            ipoint.SetActive(true);
-            pointcontrol fly = ipoint.GetComponent<pointcontrol>();
-            fly.OwnInit();
+            idlepoint.GetComponent<RectTransform>().position = new Vector3(pos.x, pos.y, 0);
+            idlepoint.SetActive(true);
+            pointcontrol point = idlepoint.GetComponent<pointcontrol>();
+            point.OwnInit();
         }
     }
     /// <summary>
@@ -604,10 +604,10 @@ public class playcontr : MonoBehaviour
                     {
                         MyDebug.Add("second", "x:" + x.ToString() + "y" + y.ToString());
                         GameObject igobj = GameObject.Find("right");     //局部变量
-                        circlefly lf = igobj.GetComponent<circlefly>();
+                        circlefly rf = igobj.GetComponent<circlefly>();
                         if (rplay == false)
                         {
-                            lf.Add();
+                            rf.Add();
                             rplay = true;        //每帧只响一次
                             pressvoice(2);
                             presspoint(Input.GetTouch(icheck).position);
@@ -626,7 +626,7 @@ public class playcontr : MonoBehaviour
     /// Start and restart requests are applied on the next frame; both flags are cleared together so
     /// a press during setup is not applied twice.
     /// </summary>
-    private void Tgui()
+    private void Updatematch()
     {
         if (isstart)
         {

@@ -10,7 +10,7 @@ public class pointcontrol : MonoBehaviour
     public float speed;
     public Color fromcolor;
     float addsize;
-    float descsize;
+    float descalpha;
     // Use this for initialization
     void Start()
     {
@@ -20,7 +20,7 @@ public class pointcontrol : MonoBehaviour
         // speed is the number of frames the grow takes; with start 67, end 135 and speed 10, it
         // grows 6.8 pixels and loses 0.1 alpha each frame. A speed of 0 gives infinite steps.
         addsize = (endsize - startsize) / speed;
-        descsize = 1 / speed;
+        descalpha = 1 / speed;
     }
     public void OwnInit()
     {
@@ -44,7 +44,7 @@ public class pointcontrol : MonoBehaviour
         {
             Vector2 newsize = new Vector2(nowsize.x + addsize, nowsize.y + addsize);
             iimage.GetComponent<RectTransform>().sizeDelta = newsize;
-            float na = iimage.color.a - descsize;
+            float na = iimage.color.a - descalpha;
             if (na < 0)
             {
                 na = 0;

@@ -24,7 +24,7 @@ public class restart : MonoBehaviour
 
     int width;
     int height;
-    int neww;
+    int shortside;
 
     // Use this for initialization
     void Start()
@@ -39,11 +39,11 @@ public class restart : MonoBehaviour
         height = Screen.height;
         if (height < width)
         {
-            neww = height;
+            shortside = height;
         }
         else
         {
-            neww = width;
+            shortside = width;
         }
     }
     public void Readnumtoplay()
@@ -89,7 +89,7 @@ public class restart : MonoBehaviour
         {
             GameObject igobj = ibutton.transform.Find("Text").gameObject;
             Text ili = igobj.GetComponent<Text>();
-            igobj.GetComponent<RectTransform>().sizeDelta = new Vector2(neww / 8, neww / 8);
+            igobj.GetComponent<RectTransform>().sizeDelta = new Vector2(shortside / 8, shortside / 8);
             ili.text = numtoplay.ToString();
             igobj.SetActive(true);
             GameObject iimgobj = ibutton.transform.Find("Image").gameObject;
@@ -102,7 +102,7 @@ public class restart : MonoBehaviour
             {
                 GameObject iimgobj = ibutton.transform.Find("Image").gameObject;
                 iimgobj.SetActive(true);
-                iimgobj.GetComponent<RectTransform>().sizeDelta = new Vector2(neww / 8, neww / 8);
+                iimgobj.GetComponent<RectTransform>().sizeDelta = new Vector2(shortside / 8, shortside / 8);
                 GameObject igobj = ibutton.transform.Find("Text").gameObject;
                 igobj.SetActive(false);
                 ishareobj.SetActive(true);

@@ -66,21 +66,21 @@ namespace MLan
             private void ParseXmlStatementNode(System.Xml.XmlNode node)
             {
                 // get所有属性名
-                string attritute_id = LanguageXmlUtils.GetXmlNodeAttribute(node, "id");
-                string attritute_value = LanguageXmlUtils.GetXmlNodeAttribute(node, "value");
+                string attribute_id = LanguageXmlUtils.GetXmlNodeAttribute(node, "id");
+                string attribute_value = LanguageXmlUtils.GetXmlNodeAttribute(node, "value");
                 // A statement whose value is empty is skipped, so its text comes from the default
                 // language.
-                if (attritute_id == string.Empty || attritute_value == string.Empty) return;
+                if (attribute_id == string.Empty || attribute_value == string.Empty) return;
 
                 // string转int并赋值function
                 int id = -1;
                 // A non-numeric or negative id is dropped.
-                if (!int.TryParse(attritute_id, out id) || id < 0) return;
+                if (!int.TryParse(attribute_id, out id) || id < 0) return;
 
                 // 判断字典里是否已有同一id
                 if (statementMaps.ContainsKey(id)) return;
                 // The first occurrence of an id wins; later duplicates are dropped silently.
-                statementMaps[id] = attritute_value;
+                statementMaps[id] = attribute_value;
             }
         }
         private StatementContainer currentContainer; // 当前语言的整个内容
@@ -169,15 +169,15 @@ namespace MLan
             // Other child elements of languages are ignored.
             if (xmlNode.Name != "language") return;
             //属性 lan_id - 语言id  title - 语言名
-            string attritute_lanId = LanguageXmlUtils.GetXmlNodeAttribute(xmlNode, "lan_id");
-            string attritute_title = LanguageXmlUtils.GetXmlNodeAttribute(xmlNode, "title");
+            string attribute_lanId = LanguageXmlUtils.GetXmlNodeAttribute(xmlNode, "lan_id");
+            string attribute_title = LanguageXmlUtils.GetXmlNodeAttribute(xmlNode, "title");
             // 语言id，语言名都不能为空
-            if (attritute_lanId == string.Empty || attritute_title == string.Empty) return;
+            if (attribute_lanId == string.Empty || attribute_title == string.Empty) return;
 
             // lan_id 转换成int型
             int id = -1;
             // A non-numeric or negative lan_id is dropped.
-            if (!int.TryParse(attritute_lanId, out id) || id < 0) return;
+            if (!int.TryParse(attribute_lanId, out id) || id < 0) return;
 
             // lan_id是否重复，重复则输出错误并返回
             if (languageMaps.ContainsKey(id))
@@ -188,7 +188,7 @@ namespace MLan
             }
 
             // 生成language
-            StatementContainer container = new StatementContainer(id, attritute_title);
+            StatementContainer container = new StatementContainer(id, attribute_title);
             container.ParseFromXmlLanguageNode(xmlNode);
             // The container is registered only after all its statements are parsed.
             languageMaps[id] = container;

@@ -12,7 +12,7 @@ namespace MLan
     {
         //委派
         public delegate void LanguageChangedFunc(int languageId);
-        private LanguageChangedFunc languangeChangedCallback;
+        private LanguageChangedFunc languageChangedCallback;
 
         private List<InfoNode> supportLists = new List<InfoNode>();
         /// <summary>
@@ -47,7 +47,7 @@ namespace MLan
         {
             // The callback is stored before ChangeCurrentLanguage, so content receives the system
             // language right away. This is why content must be initialised first.
-            languangeChangedCallback = fn;
+            languageChangedCallback = fn;
             // Cleared so a repeated OnInit does not duplicate entries.
             supportLists.Clear();
             SupportTableInit(ui);
@@ -58,7 +58,7 @@ namespace MLan
         public void OnRelease()
         {
             supportLists.Clear();
-            languangeChangedCallback = null;
+            languageChangedCallback = null;
         }
         // 获取支持的语言列表
         public override List<InfoNode> GetSupportLanguageInfo()
@@ -70,9 +70,9 @@ namespace MLan
             // The id is stored before the callback runs, whether or not it is in supportLists.
             base.ChangeCurrentLanguage(languageId);
             // 回调不为空时执行
-            if (languangeChangedCallback != null)
+            if (languageChangedCallback != null)
             {
-                languangeChangedCallback(languageId);
+                languageChangedCallback(languageId);
             }
         }
     }
