@@ -14,7 +14,7 @@ public class MultiLanguageCtrlUI : MonoBehaviour
     /// inspector.
     /// </summary>
     [HideInInspector]
-    public bool[] supportLanguageTable = new bool[0x2A];
+    public bool[] supportLanguageTable = new bool[MultiLanguageOp.cSupportLanguageCount];
     /// <summary>
     /// Initialised in Awake so Inst exists before other scripts use it in Start or Update.
     /// </summary>
