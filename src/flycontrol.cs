@@ -53,12 +53,12 @@ public class flycontrol : MonoBehaviour
          */
         Getscreenwh();
         // Keeps the current z, so only x and y come from start.
-        Vector3 vstart = new Vector3(start.x, start.y, this.transform.transform.position.z);
-        this.transform.transform.position = vstart;
-        tmpend = new Vector3(end.x, end.y, this.transform.transform.position.z);
+        Vector3 vstart = new Vector3(start.x, start.y, this.transform.position.z);
+        this.transform.position = vstart;
+        tmpend = new Vector3(end.x, end.y, this.transform.position.z);
         float magnitude = (tmpend - vstart).magnitude;
         // Unit direction from start to end; start and end must differ, or magnitude is zero.
-        vspeed = new Vector3(tmpend.x - vstart.x, tmpend.y - vstart.y, tmpend.z - vstart.z) / magnitude;
+        vspeed = (tmpend - vstart) / magnitude;
 
         // Sizes follow the screen width with integer division, e.g. width 1080 gives ball 154,
         // back 108 and icon or text 72.
@@ -121,8 +121,7 @@ public class flycontrol : MonoBehaviour
         float radius = this.GetComponent<RectTransform>().sizeDelta.x/2;
         if (magnitude < radius )
         {
-            GameObject gobj = this.gameObject;
-            gobj.SetActive(false);
+            this.gameObject.SetActive(false);
         }
         else
         {

@@ -14,7 +14,6 @@ public class getstring : MonoBehaviour
     {
         // Re-fetched every frame so the text follows language changes; an unknown id shows an
         // empty string.
-        string str = MultiLanguageOp.Inst.languageContent.GetStatement(statementId);
-        this.gameObject.GetComponent<Text>().text = str;
+        this.gameObject.GetComponent<Text>().text = MultiLanguageOp.Inst.languageContent.GetStatement(statementId);
     }
 }

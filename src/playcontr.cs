@@ -127,8 +127,7 @@ public class playcontr : MonoBehaviour
     {
         Vector3 offset = targetTransform.position - Camera.main.transform.position;
         Vector3 depth = Vector3.Project(offset, Camera.main.transform.forward);
-        Vector3 result = Camera.main.ScreenToWorldPoint(new Vector3(mousepos.x, mousepos.y, depth.magnitude));  //mousepos 是手机触屏的坐标  
-        return result;
+        return Camera.main.ScreenToWorldPoint(new Vector3(mousepos.x, mousepos.y, depth.magnitude));  //mousepos 是手机触屏的坐标  
     }
     public void Setstart(bool state)
     {
@@ -185,7 +184,7 @@ public class playcontr : MonoBehaviour
         {
             onum = 1;
         }
-        float fnum = Random.Range(1, 10);
+        int fnum = Random.Range(1, 10);
         // snnum is an int 0..4, so values 0, 1 and 2 make the item travel up from the bottom edge
         // and 3 and 4 make it travel down from the top.
         float snnum = Random.Range(0, 5);
@@ -196,7 +195,7 @@ public class playcontr : MonoBehaviour
             fly.speed = snum;
             fly.type = onum;
             // fnum is an int 1..9.
-            fly.snum = (int)fnum;
+            fly.snum = fnum;
 
 
             fly.Init();
@@ -208,7 +207,7 @@ public class playcontr : MonoBehaviour
             fly.end = new Vector2(rnum, 0);
             fly.speed = snum;
             fly.type = onum;
-            fly.snum = (int)fnum;
+            fly.snum = fnum;
 
 
             fly.Init();
@@ -242,8 +241,7 @@ public class playcontr : MonoBehaviour
         {
             try
             {
-                GameObject fly;
-                fly = Instantiate(ifly, new Vector3(0, 0, 0), Quaternion.identity);
+                GameObject fly = Instantiate(ifly, new Vector3(0, 0, 0), Quaternion.identity);
                 fly.name = "fly" + asnum.ToString();
                 fly.transform.SetParent(icavas.transform, false);
                 flycontrol flycontrol = fly.GetComponent<flycontrol>();
@@ -275,8 +273,7 @@ public class playcontr : MonoBehaviour
         {
             try
             {
-                GameObject point;
-                point = Instantiate(ipoint, new Vector3(0, 0, 0), Quaternion.identity);
+                GameObject point = Instantiate(ipoint, new Vector3(0, 0, 0), Quaternion.identity);
                 point.name = "point" + snum.ToString();
                 point.transform.SetParent(icavas.transform, false);
                 pointcontrol pointcontrol = point.GetComponent<pointcontrol>();
@@ -476,9 +473,6 @@ public class playcontr : MonoBehaviour
     /// </summary>
     public void CheckEnd()
     {
-        for (int num = 0; num < 2; num++)
-        {
-        }
         // Bounds include the current scale, so half the height is the radius as drawn after the
         // circle has grown.
         float lwid = localobj[0].GetComponent<Renderer>().bounds.size.y / 2;       //获取缩放后的长度

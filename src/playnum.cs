@@ -36,8 +36,7 @@ public class playnum : MonoBehaviour
         {
             fname = "json.data";
         }
-        string path = Application.persistentDataPath + "/" + fname;     //我保存的文件路径
-        return path;
+        return Application.persistentDataPath + "/" + fname;     //我保存的文件路径
     }
 
     // Update is called once per frame
@@ -61,13 +60,11 @@ public class playnum : MonoBehaviour
     /// </summary>
     public bool readrealfile(string path, out jsonobj iobj)     //读取一个json
     {
-        string json;
         // The file is written and read as UTF-16, so both sides must use the same encoding.
-        json = System.IO.File.ReadAllText(path, System.Text.Encoding.Unicode);
+        string json = System.IO.File.ReadAllText(path, System.Text.Encoding.Unicode);
         if (json != null && json.Length > 0)
         {
-            jsonobj readdata = JsonUtility.FromJson<jsonobj>(json);
-            iobj = readdata;
+            iobj = JsonUtility.FromJson<jsonobj>(json);
             return true;
         }
         jsonobj obj = new jsonobj();

@@ -48,7 +48,7 @@ public class restart : MonoBehaviour
     }
     public void Readnumtoplay()
     {
-        jsonobj jobj = new jsonobj();
+        jsonobj jobj;
         playnum inum = ishare.GetComponent<playnum>();
         // A missing file makes readrealfile throw here; an empty file falls back to finnum.
         if (inum.readrealfile(out jobj))
@@ -62,16 +62,10 @@ public class restart : MonoBehaviour
     }
     public void Writenumtoplay()
     {
-        jsonobj jobj = new jsonobj();
+        jsonobj jobj;
         playnum inum = ishare.GetComponent<playnum>();
-        if (inum.readrealfile(out jobj))
-        {
-            jobj.playnum = numtoplay;
-        }
-        else
-        {
-            jobj.playnum = numtoplay;
-        }
+        inum.readrealfile(out jobj);
+        jobj.playnum = numtoplay;
         inum.writerealfile(jobj);
     }
     public void Setnumtoplay(int num)
@@ -125,8 +119,7 @@ public class restart : MonoBehaviour
             Writenumtoplay();
             wait.SetActive(true);
             ishareobj.SetActive(false);
-            waiteffect wait1 = wait.GetComponent<waiteffect>();
-            wait1.doingstart(3, "restart");
+            wait.GetComponent<waiteffect>().doingstart(3, "restart");
         }
         else
         {
