@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The rules that the jobs rest on, through the scripts' own methods.
+// The rules that the game rests on, through the scripts' own methods.
 public class RuleTests
 {
     [Fact]

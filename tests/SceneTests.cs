@@ -6,8 +6,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job, through the scenes that the player builds and the commands that it reads.
-public class JobTests
+// One test for each thing the game does, through the scenes that the player builds and the
+// commands that it reads.
+public class SceneTests
 {
     static string SaveFile()
     {
