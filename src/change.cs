@@ -17,7 +17,8 @@ public class change : MonoBehaviour
     void Update()
     {
         framecount++;
-        // Only the first Update loads the scene; after that framecount is past 1 and nothing happens.
+        // Only the first Update loads the scene; after that framecount is past 1 and nothing
+        // happens.
         if ( framecount == 1)
         {
             SceneManager.LoadScene("main");
